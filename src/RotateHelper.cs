@@ -1,0 +1,44 @@
+using UnityEngine;
+
+public partial class RotateHelper : MonoBehaviour
+{
+    void OnTriggerEnter(Collider other) // обрабатываем срабатывание
+    {
+        // Only the cylinder marked NowCylinder reacts, and Used stops it catching the ball twice.
+        if (other.gameObject.CompareTag("Player") && Used==false && NowCylinder==true) // если объект с которым мы столкнулись имеет тег player то срабатывает нужный код
+        {
+            Player = other.gameObject;
+
+            Player.GetComponent<Movements>().Rotate = true;
+            Player.GetComponent<Movements>().Move = false;
+
+            Used = true;
+
+            // Parenting the ball to a pivot at the cylinder centre makes rotating the pivot swing
+            // the ball around at its current distance.
+            ExcitingRotatar = Instantiate(Rotatarcenter, gameObject.transform.position, Quaternion.identity);
+            Player.gameObject.transform.parent = ExcitingRotatar.transform;
+        }
+    }
+
+    void FixedUpdate()
+    {
+        if (Used == true && ExcitingRotatar != null && NowCylinder==true)
+        {
+            ExcitingRotatar.transform.Rotate(Vector3.up * Time.deltaTime * Player.gameObject.GetComponent<Movements>().Speed*8);
+
+            // rotation.y is a quaternion component, not an angle; the orbit ends once it falls in
+            // this narrow band at or just below zero.
+            if (ExcitingRotatar.transform.rotation.y <= 0 && ExcitingRotatar.transform.rotation.y >= -0.1F )
+            {   
+
+                Player.gameObject.transform.eulerAngles = Vector3.zero;
+                Player.gameObject.transform.parent = null;
+                Player.GetComponent<Movements>().Rotate = false;
+                NowCylinder = false;
+                Destroy(ExcitingRotatar);
+            }
+        }
+    }
+
+}
