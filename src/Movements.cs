@@ -2,6 +2,13 @@ using UnityEngine;
 
 public partial class Movements : MonoBehaviour
 {
+    public bool Move, Rotate;
+    public float Speed, CircleRadius;
+    public Transform[] AllCylinders;
+    Vector3 StartedPosition, NearestCylinder, direction;
+    Transform NearestCylinderTransform;
+    int PassedCylinders;
+
     /// <summary>
     /// Stores the return point and sizes every cylinder's trigger to CircleRadius, so the ball is
     /// caught at that distance from the centre.

@@ -2,6 +2,10 @@ using UnityEngine;
 
 public partial class RotateHelper : MonoBehaviour
 {
+    public bool Used, NowCylinder;
+    public GameObject Rotatarcenter;
+    GameObject Player, ExcitingRotatar;
+
     void OnTriggerEnter(Collider other) // обрабатываем срабатывание
     {
         // Only the cylinder marked NowCylinder reacts, and Used stops it catching the ball twice.

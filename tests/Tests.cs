@@ -1,0 +1,47 @@
+using UnityEngine;
+using Xunit;
+using static Example;
+
+public class Jobs
+{
+    static RotateHelper Cylinder(Movements ball, int i) => ball.AllCylinders[i].GetComponent<RotateHelper>();
+
+    [Fact]
+    public void StartSizesTheTriggers() => Assert.All(Run(LayOut("4,0", "0,6"), 1).AllCylinders,
+        c => Assert.Equal(1.5F, c.GetComponent<SphereCollider>().radius));
+
+    [Fact]
+    public void SeekHeadsForTheNearest()
+    {
+        var ball = Run(LayOut("0,6", "4,0"), 1);
+        Assert.True(Cylinder(ball, 1).NowCylinder);
+        Assert.Equal(0.1F, ball.transform.position.x, 5);
+    }
+
+    [Fact]
+    public void OrbitSwingsTheBallOnce()
+    {
+        var ball = Run(LayOut("4,0"), 26);
+        var caught = ball.transform.position; // 1.4 from the centre
+        Assert.Equal(5.4F, Run(ball, 225).transform.position.x, 2);
+        Assert.True(Vector3.Distance(Run(ball, 226).transform.position, caught) < 0.1F);
+        Assert.False(ball.Rotate || Cylinder(ball, 0).NowCylinder);
+    }
+
+    [Fact]
+    public void ReturnsToTheStart()
+    {
+        var ball = Run(LayOut("4,0", "0,6", "-5,2"), 2000);
+        Assert.All(ball.AllCylinders, c => Assert.True(c.GetComponent<RotateHelper>().Used));
+        Assert.True(Vector3.Distance(ball.transform.position, default) < 0.1F);
+    }
+
+    [Fact]
+    public void OnlyThePlayerIsCaughtAndOnlyByTheCurrentCylinder()
+    {
+        var ball = LayOut("4,0", "5,2");
+        new GameObject { transform = { position = new(4, 0, 0) } }.AddComponent<Collider>();
+        Assert.False(Cylinder(Run(ball, 1), 0).Used);
+        Assert.False(Cylinder(Run(ball, 299), 1).Used);
+    }
+}
