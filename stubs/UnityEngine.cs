@@ -26,7 +26,7 @@ public static class Mathf { public static float Abs(float f) => Math.Abs(f); }
 public class Object
 {
     public static GameObject Instantiate(GameObject original, Vector3 position, Quaternion rotation) =>
-        new GameObject { tag = original.tag, transform = { position = position } };
+        new GameObject { transform = { position = position } };
 
     public static void Destroy(GameObject obj) => Scene.Current.objects.Remove(obj);
 }

@@ -25,7 +25,7 @@ public class Jobs
         var caught = ball.transform.position; // 1.4 from the centre
         Assert.Equal(5.4F, Run(ball, 225).transform.position.x, 2);
         Assert.True(Vector3.Distance(Run(ball, 226).transform.position, caught) < 0.1F);
-        Assert.False(ball.Rotate || Cylinder(ball, 0).NowCylinder);
+        Assert.False(ball.Rotate || Cylinder(ball, 0).NowCylinder || ball.transform.parent != null);
     }
 
     [Fact]
@@ -40,7 +40,7 @@ public class Jobs
     public void OnlyThePlayerIsCaughtAndOnlyByTheCurrentCylinder()
     {
         var ball = LayOut("4,0", "5,2");
-        new GameObject { transform = { position = new(4, 0, 0) } }.AddComponent<Collider>();
+        new GameObject().AddComponent<Collider>().transform.position = new(4, 0, 0);
         Assert.False(Cylinder(Run(ball, 1), 0).Used);
         Assert.False(Cylinder(Run(ball, 299), 1).Used);
     }
