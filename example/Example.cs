@@ -1,6 +1,5 @@
 using UnityEngine;
 
-// The engine's part: lays out a scene and runs fixed steps.
 public static class Example
 {
     public static Movements LayOut(params string[] cylinders)

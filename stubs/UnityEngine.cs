@@ -63,7 +63,7 @@ public class Transform : Component
     public Transform parent;
     float angle;
     public Quaternion rotation => new() { y = MathF.Sin(angle * MathF.PI / 360) };
-    public Vector3 eulerAngles { set => angle = value.y; }
+    public Vector3 eulerAngles;
 
     public void Rotate(Vector3 eulers)
     {

@@ -22,7 +22,7 @@ public class Jobs
     public void OrbitSwingsTheBallOnce()
     {
         var ball = Run(LayOut("4,0"), 26);
-        var caught = ball.transform.position; // 1.4 from the centre
+        var caught = ball.transform.position;
         Assert.Equal(5.4F, Run(ball, 225).transform.position.x, 2);
         Assert.True(Vector3.Distance(Run(ball, 226).transform.position, caught) < 0.1F);
         Assert.False(ball.Rotate || Cylinder(ball, 0).NowCylinder || ball.transform.parent != null);
