@@ -65,7 +65,7 @@ public partial class Movements : MonoBehaviour
         }
       else  if (PassedCylinders >= AllCylinders.Length)
         {
-            PassedCylinders = 5;
+            PassedCylinders = AllCylinders.Length;
             MoveBall(StartedPosition);
         }
         

@@ -31,7 +31,7 @@ public class Jobs
     [Fact]
     public void ReturnsToTheStart()
     {
-        var ball = Run(LayOut("4,0", "0,6", "-5,2"), 2000);
+        var ball = Run(LayOut("4,0", "0,6", "-5,2", "-4,-4", "2,-5", "6,-3"), 4000);
         Assert.All(ball.AllCylinders, c => Assert.True(c.GetComponent<RotateHelper>().Used));
         Assert.True(Vector3.Distance(ball.transform.position, default) < 0.1F);
     }
