@@ -76,7 +76,7 @@ public partial class Movements : MonoBehaviour
 
         // X and z are taken as offsets from the target, so the negated unit vector points toward
         // it at a fixed speed.
-        direction = new Vector3(transform.position.x - NextObject.x, transform.position.y, transform.position.z - NextObject.z);
+        direction = new Vector3(transform.position.x - NextObject.x, 0, transform.position.z - NextObject.z);
         direction = -direction.normalized;
 
     

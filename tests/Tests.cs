@@ -13,9 +13,10 @@ public class Jobs
     [Fact]
     public void SeekHeadsForTheNearest()
     {
-        var ball = Run(LayOut("0,6", "4,0"), 1);
-        Assert.True(Cylinder(ball, 1).NowCylinder);
-        Assert.Equal(0.1F, ball.transform.position.x, 5);
+        var ball = LayOut("0,6", "4,0");
+        ball.transform.position = Vector3.up;
+        Assert.True(Cylinder(Run(ball, 1), 1).NowCylinder);
+        Assert.True(Vector3.Distance(ball.transform.position, new(0.1F, 1, 0)) < 1E-5F);
     }
 
     [Fact]
