@@ -4,7 +4,7 @@ public partial class RotateHelper : MonoBehaviour
 {
     public bool Used, NowCylinder;
     public GameObject Rotatarcenter;
-    GameObject Player, ExcitingRotatar;
+    GameObject Player, ExistingRotator;
 
     void OnTriggerEnter(Collider other) // обрабатываем срабатывание
     {
@@ -20,27 +20,27 @@ public partial class RotateHelper : MonoBehaviour
 
             // Parenting the ball to a pivot at the cylinder centre makes rotating the pivot swing
             // the ball around at its current distance.
-            ExcitingRotatar = Instantiate(Rotatarcenter, gameObject.transform.position, Quaternion.identity);
-            Player.gameObject.transform.parent = ExcitingRotatar.transform;
+            ExistingRotator = Instantiate(Rotatarcenter, gameObject.transform.position, Quaternion.identity);
+            Player.gameObject.transform.parent = ExistingRotator.transform;
         }
     }
 
     void FixedUpdate()
     {
-        if (Used == true && ExcitingRotatar != null && NowCylinder==true)
+        if (Used == true && ExistingRotator != null && NowCylinder==true)
         {
-            ExcitingRotatar.transform.Rotate(Vector3.up * Time.deltaTime * Player.gameObject.GetComponent<Movements>().Speed*8);
+            ExistingRotator.transform.Rotate(Vector3.up * Time.deltaTime * Player.gameObject.GetComponent<Movements>().Speed*8);
 
             // rotation.y is a quaternion component, not an angle; the orbit ends once it falls in
             // this narrow band at or just below zero.
-            if (ExcitingRotatar.transform.rotation.y <= 0 && ExcitingRotatar.transform.rotation.y >= -0.1F )
+            if (ExistingRotator.transform.rotation.y <= 0 && ExistingRotator.transform.rotation.y >= -0.1F )
             {   
 
                 Player.gameObject.transform.eulerAngles = Vector3.zero;
                 Player.gameObject.transform.parent = null;
                 Player.GetComponent<Movements>().Rotate = false;
                 NowCylinder = false;
-                Destroy(ExcitingRotatar);
+                Destroy(ExistingRotator);
             }
         }
     }
