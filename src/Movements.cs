@@ -48,7 +48,7 @@ public partial class Movements : MonoBehaviour
             {
 
 
-                if (!AllCylinders[i].gameObject.GetComponent<RotateHelper>().Used && Mathf.Abs((Vector3.Distance(transform.position, NearestCylinder))) >= Mathf.Abs(Vector3.Distance(transform.position, AllCylinders[i].position)))
+                if (!AllCylinders[i].gameObject.GetComponent<RotateHelper>().Used && Mathf.Abs(Vector3.Distance(transform.position, NearestCylinder)) >= Mathf.Abs(Vector3.Distance(transform.position, AllCylinders[i].position)))
                 {
                     NearestCylinder = AllCylinders[i].position;
                     NearestCylinderTransform = AllCylinders[i];
